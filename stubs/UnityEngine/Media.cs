@@ -24,14 +24,14 @@ namespace UnityEngine {
 		public void Stop() { playing = false; heard = false; }
 
 		public void PlayOneShot(AudioClip clip, float volumeScale = 1) {
-			if (!silent && level * volumeScale > 0) Host.Say(name + ": sound " + clip.name);
+			if (!silent && level * volumeScale > 0) Host.Say(gameObject.path + ": sound " + clip.name);
 		}
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Host.Say("sound " + clip.name + " at " + position); }
 
 		void Heard() {
 			bool audible = isPlaying && level > 0 && !silent;
-			if (audible && !heard) Host.Say(name + ": sound " + clip.name);
+			if (audible && !heard) Host.Say(gameObject.path + ": sound " + clip.name);
 			heard = audible;
 		}
 	}
@@ -75,7 +75,7 @@ namespace UnityEngine {
 			set { if (value != base.enabled) { base.enabled = value; Show(); } }
 		}
 
-		void Show() { Host.Say(name + ": animation " + (enabled ? current ?? "on" : "off")); }
+		void Show() { Host.Say(gameObject.path + ": animation " + (enabled ? current ?? "on" : "off")); }
 
 		internal override void Copied() {
 			Dictionary<string, AnimationState> own = new Dictionary<string, AnimationState>();
@@ -89,7 +89,7 @@ namespace UnityEngine {
 	}
 
 	public class ParticleSystem : Component {
-		public void Play() { Host.Say(name + ": particles"); }
+		public void Play() { Host.Say(gameObject.path + ": particles"); }
 		public void Stop() { }
 	}
 

@@ -38,12 +38,15 @@ namespace UnityEngine {
 			Host.roots.Add(this);
 		}
 
+		/// <summary>The names from the root down, for the lines printed.</summary>
+		internal string path { get { return transform.parent == null ? name : transform.parent.gameObject.path + "/" + name; } }
+
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public void SetActive(bool value) {
 			if (value == activeSelf) return;
 			activeSelf = value;
-			Host.Say(name + (value ? " shown" : " hidden"));
+			Host.Say(path + (value ? " shown" : " hidden"));
 			if (value) Host.Wake(this);
 		}
 

@@ -116,7 +116,7 @@ namespace UnityEngine {
 			set {
 				if (value == shown) return;
 				shown = value;
-				Host.Say(name + (value ? " shown" : " hidden"));
+				Host.Say(gameObject.path + (value ? " shown" : " hidden"));
 			}
 		}
 

@@ -18,7 +18,7 @@ public static class Levels {
 		TimePlayed timePlayed = Make("Game", Vector3.zero).AddComponent<TimePlayed>();
 		timePlayed.debugNight = 7;
 		timePlayed.debugStyle = new GUIStyle();
-		GameObject player = Make("Player", new Vector3(0, 1, 0));
+		GameObject player = Make("Player", new Vector3(0, 1, -2));
 		Box(player, new Vector3(0.8f, 2, 0.8f), false);
 		player.AddComponent<PlayerHealth>();
 		player.AddComponent<AudioSource>();

@@ -96,7 +96,7 @@ public static class Program {
 				}
 			}
 			status += string.Format(" | player {0} heading {1:0} | health {2} | candle {3} | ghost {4} | {5} | far clip {6}",
-				player.transform.position, player.transform.eulerAngles.y, player.GetComponent<PlayerHealth>().health,
+				player.transform.position, Math.Round(player.transform.eulerAngles.y) % 360, player.GetComponent<PlayerHealth>().health,
 				Candle.candleToggle ? "lit" : "out", SpawnTimer.ghostActive ? "out" : "away", statue, Camera.main.farClipPlane);
 		}
 		Console.WriteLine(status);

@@ -133,12 +133,12 @@ public class JobTests {
 		Assert.Null(GameObject.Find("Ghost Capsule"));
 	}
 
-	/// <summary>The ghost out 24 units west of the player, who faces it; no statues about.</summary>
+	/// <summary>The ghost out 30 units west of the player, who faces it; no statues about.</summary>
 	static void GhostWestOfThePlayer(int night, Action change = null) {
 		Play.Night(night, change);
 		Play.NoStatues();
 		Play.Face(270);
-		Play.Ghost(Play.Ahead(24));
+		Play.Ghost(Play.Ahead(30));
 	}
 
 	[Fact]

@@ -22,7 +22,6 @@ namespace UnityEngine {
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
@@ -127,7 +126,6 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public const float Infinity = float.PositiveInfinity;
-		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
@@ -145,10 +143,9 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		static int start = Environment.TickCount;
-		static System.Random draws = new System.Random(start);
+		static System.Random draws = new System.Random();
 
-		public static int seed { get { return start; } set { start = value; draws = new System.Random(value); } }
+		public static int seed { set { draws = new System.Random(value); } }
 
 		/// <summary>Min included, max excluded.</summary>
 		public static int Range(int min, int max) { return max > min ? draws.Next(min, max) : min; }

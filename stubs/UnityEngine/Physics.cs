@@ -21,7 +21,6 @@ namespace UnityEngine {
 	public struct RaycastHit {
 		public Collider collider;
 		public float distance;
-		public Vector3 point;
 		public Transform transform { get { return collider.transform; } }
 	}
 
@@ -40,7 +39,6 @@ namespace UnityEngine {
 			}
 			if (hitInfo.collider == null) return false;
 			hitInfo.distance = nearest * line.magnitude;
-			hitInfo.point = start + line * nearest;
 			return true;
 		}
 

@@ -31,9 +31,8 @@ namespace UnityEngine {
 			hitInfo = new RaycastHit();
 			Vector3 line = end - start;
 			float nearest = float.MaxValue;
-			foreach (GameObject g in Host.Active()) foreach (Component c in g.components) {
-				Collider k = c as Collider;
-				if (k == null || !k.enabled || k.isTrigger || (layerMask & (1 << g.layer)) == 0) continue;
+			foreach (Collider k in Host.Colliders()) {
+				if (k.isTrigger || (layerMask & (1 << k.gameObject.layer)) == 0) continue;
 				float t = Entry(k.bounds, start, line);
 				if (t < nearest) { nearest = t; hitInfo.collider = k; }
 			}

@@ -40,17 +40,19 @@ public class GirlSpawn : MonoBehaviour
             {
                 dist = Vector3.Distance(h.transform.position, thePlayer.transform.position);
                 // Picks the nearest point farther than a random limit between 3 and 15 units; if
-                // none qualify closestSpawn stays null or keeps a previous point.
+                // none qualify there is no spawn this frame.
                 if (dist > Random.Range(Random.Range(3f,8f),15f) && dist < closestDist)
                 {
                     closestDist = dist;
                     closestSpawn = h;
                 }
             }
+            if (closestSpawn == null) return;
             Instantiate(theGirl, closestSpawn.transform.position, closestSpawn.transform.rotation);
             spawned = true;
             spawnTimer = Random.Range(minTimer,maxTimer);
             closestDist = Mathf.Infinity;
+            closestSpawn = null;
         }
     }
     public void Shock()

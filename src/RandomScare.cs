@@ -269,7 +269,7 @@ public class RandomScare : MonoBehaviour {
    	Camera.main.farClipPlane = 30f;
    	
    	// Each frame, checks the distance between the player and the girl; within 6 units the view
-   	// goes dark and the grandparent returns to the saved spot.
+   	// goes dark, the grandparent returns to the saved spot and the scare ends.
    	while(true){
    	dist = Vector3.Distance(GirlShock.transform.position, thePlayer.transform.position);
    	distPainting = Vector3.Distance(GirlShock.transform.position, thePainting.transform.position);
@@ -286,6 +286,7 @@ public class RandomScare : MonoBehaviour {
    	       audio.PlayOneShot(breathing, 1);
    	       
    	       inProgress = false;
+   	       yield break;
    	       }
    	        
    	        yield return null;

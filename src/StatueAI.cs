@@ -166,14 +166,15 @@ public class StatueAI : MonoBehaviour {
       
     }
     
-    // Beyond 30 units, a triggered statue goes back to its spawn pose with all flags cleared, and
-    // rolls the dummy chance again.
+    // Beyond 30 units, a triggered statue stops and goes back to its spawn pose with all flags
+    // cleared, and rolls the dummy chance again.
     if(dist > 30){
     
      if(statueTrigger || triggerDummy ){
     
      transform.position = spawnPos;
      transform.rotation = spawnRot;
+     theStatue.GetComponent<AIFollow>().canMove = false;
      transform.FindChild("skeletonFresh").transform.animation.enabled = true;
      transform.FindChild("skeletonFresh").transform.animation.Play("Stand");
      moved = false;

@@ -41,7 +41,7 @@ public class StatueAI_old : MonoBehaviour {
 	void Update () {
 		
 		// Health is read every frame. At zero, the linecast branch is skipped, so the statue
-		// neither moves nor attacks.
+		// starts no move and no attack; seen, it still freezes.
 		health = thePlayer.transform.parent.GetComponent<PlayerHealth>().health;
 		// This uses the statue's own camera, so the statue "sees" the player through it.
 		if(thePlayer.renderer.IsVisibleFrom(this.transform.camera)){
@@ -96,29 +96,29 @@ public class StatueAI_old : MonoBehaviour {
 						attacked = true;
 					}
 				}
-				if(shockTimer <= 0){
-					shockTrigger = false;
-				}
-				if(statueTrigger == true && visible == true && moved == true){
-					if(shockTrigger == false && audio.isPlaying == false && visible2 == true){
-						// Dist comes from the last unseen frame before the player looked back.
-						if(dist <= 3.0f){
-							audio.Play();
-						}else{
-							audio.PlayOneShot(shock1, 1.0f);
-						}
-						shockTrigger = true;
-						moved = false;
-						// ShockTimer counts down only while the border is unseen, so this lockout
-						// runs out only after looking away.
-						shockTimer = 0.2f;
-						attacked = false;
-					}
-					
-					this.transform.FindChild("skeletonFresh").transform.animation.enabled = false;
-					theStatue.GetComponent<AIFollow>().canMove = false;
-				} 
 			}
 		}
+		if(shockTimer <= 0){
+			shockTrigger = false;
+		}
+		if(statueTrigger == true && visible == true && moved == true){
+			if(shockTrigger == false && audio.isPlaying == false && visible2 == true){
+				// Dist comes from the last unseen frame before the player looked back.
+				if(dist <= 3.0f){
+					audio.Play();
+				}else{
+					audio.PlayOneShot(shock1, 1.0f);
+				}
+				shockTrigger = true;
+				moved = false;
+				// ShockTimer counts down only while the border is unseen, so this lockout
+				// runs out only after looking away.
+				shockTimer = 0.2f;
+				attacked = false;
+			}
+			
+			this.transform.FindChild("skeletonFresh").transform.animation.enabled = false;
+			theStatue.GetComponent<AIFollow>().canMove = false;
+		} 
 	}
 }

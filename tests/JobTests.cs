@@ -81,8 +81,10 @@ public class JobTests {
 		Assert.False(statue.GetComponent<AIFollow>().canMove);
 		Assert.True(Play.Heard("Statue(Clone): sound stone crack"));
 
+		Play.Face(Play.Player.eulerAngles.y + 180);
+		Play.Until(() => statue.GetComponent<AIFollow>().canMove, 70);
 		Play.Player.position += new Vector3(0, 0, -40);
-		Host.Step();
+		Play.Seconds(1);
 		Assert.True(Vector3.Distance(statue.transform.position, spawn) < 0.01f);
 	}
 
@@ -99,6 +101,14 @@ public class JobTests {
 		Assert.InRange(Vector3.Distance(statue.transform.position, Play.Player.position), 0, 7.5f);
 		Assert.False(statue.GetComponent<AIFollow>().canMove);
 		Assert.True(Play.Heard("Statue(Clone): sound stone crack"));
+
+		// Running when the player's health is gone, it still freezes when seen.
+		Play.Face(Play.Player.eulerAngles.y + 180);
+		Play.Until(() => statue.GetComponent<AIFollow>().canMove, 10);
+		Play.Player.GetComponent<PlayerHealth>().health = 0;
+		Play.Face(Play.Player.eulerAngles.y + 180);
+		Host.Step();
+		Assert.False(statue.GetComponent<AIFollow>().canMove);
 	}
 
 	[Fact]
@@ -181,6 +191,19 @@ public class JobTests {
 		Assert.True(Play.Heard("Girl Spawner: sound girl"));
 		Assert.False(spawner.spawned);
 		Assert.InRange(spawner.coolDown, 57, 90);
+
+		// With the only point within its limit she waits, even where she came out before.
+		spawner.coolDown = 0;
+		spawner.timer = 100;
+		spawner.respawnPoints = new[] { spawner.respawnPoints[0] };
+		Play.Player.position = spawner.respawnPoints[0].transform.position + new Vector3(0, 0, 16);
+		Play.Until(() => GameObject.Find("Girl(Clone)") != null, 1);
+		UnityEngine.Object.Destroy(GameObject.Find("Girl(Clone)"));
+		spawner.spawned = false;
+		Play.Player.position = spawner.respawnPoints[0].transform.position;
+		Play.Seconds(1);
+		Assert.Null(GameObject.Find("Girl(Clone)"));
+		Assert.False(Play.Heard("GirlSpawn.Update"));
 	}
 
 	[Fact]

@@ -105,6 +105,10 @@ public class RuleTests {
 		Play.Seconds(2.1f);
 		Assert.True(Vector3.Distance(Play.Player.position, start) < 0.01f);
 		Assert.Equal(30, Camera.main.farClipPlane);
+		Vector3 again = GameObject.Find("Girl Shock").transform.position + new Vector3(0, 0, -5);
+		Play.Player.position = again;
+		Play.Seconds(2.1f);
+		Assert.True(Vector3.Distance(Play.Player.position, again) < 0.01f);
 
 		Play.Night(4);
 		Host.Press("Candle");

@@ -13,7 +13,7 @@ public class GhostAI : MonoBehaviour
     public int attackType;
     public float sightTimer, volTimer, rage;
     protected float searchTime, idleTimer;
-    DoorSound Doorjs;
+    DoorSound doorSound;
     protected int attackDamage;
     protected float doorWait;
     protected int health;
@@ -226,8 +226,8 @@ public class GhostAI : MonoBehaviour
             // When chasing the ghost knocks on a closed door; when not chasing it opens it, both
             // pausing movement for 3 seconds.
             if (hit.collider.gameObject.name == "Main Door" && agro && hit.distance < 2.5f) {
-                Doorjs = hit.transform.parent.GetComponent<DoorSound>();
-                if (!Doorjs.doorOpen) {
+                doorSound = hit.transform.parent.GetComponent<DoorSound>();
+                if (!doorSound.doorOpen) {
                     doorWait = 3;
                     theGhost.GetComponent<AIFollow>().canMove = false;
                     hit.collider.gameObject.transform.parent.animation.Play("DoorKnock");
@@ -236,8 +236,8 @@ public class GhostAI : MonoBehaviour
             }
 
             if (hit.collider.gameObject.name == "Main Door" && !agro && hit.distance < 2.5f) {
-                Doorjs = hit.transform.parent.GetComponent<DoorSound>();
-                if (!Doorjs.doorOpen) {
+                doorSound = hit.transform.parent.GetComponent<DoorSound>();
+                if (!doorSound.doorOpen) {
 					doorWait = 3;
                     theGhost.GetComponent<AIFollow>().canMove = false;
                     hit.collider.gameObject.transform.parent.animation.Play("OpenDoor");

@@ -11,7 +11,7 @@ public class GhostAI_old : MonoBehaviour
     protected bool agro, attack;    
     public float sightTimer, volTimer, rage, searchTime;
     protected float idleTimer;
-    DoorSound Doorjs;
+    DoorSound doorSound;
     protected int attackDamage;
     protected float doorWait;
     protected int health;
@@ -193,8 +193,8 @@ public class GhostAI_old : MonoBehaviour
             // The knock sets no doorWait, so canMove is not restored by the countdown after
             // knocking.
             if (hit.collider.gameObject.name == "Main Door" && agro && hit.distance < 1.5f) {
-                Doorjs = hit.transform.parent.GetComponent<DoorSound>();
-                if (!Doorjs.doorOpen) {
+                doorSound = hit.transform.parent.GetComponent<DoorSound>();
+                if (!doorSound.doorOpen) {
                     theGhost.GetComponent<AIFollow>().canMove = false;
                     hit.collider.gameObject.transform.parent.animation.Play("DoorKnock");
                 }
@@ -202,8 +202,8 @@ public class GhostAI_old : MonoBehaviour
             }
 
             if (hit.collider.gameObject.name == "Main Door" && !agro && hit.distance < 2.5f) {
-                Doorjs = hit.transform.parent.GetComponent<DoorSound>();
-                if (!Doorjs.doorOpen) {
+                doorSound = hit.transform.parent.GetComponent<DoorSound>();
+                if (!doorSound.doorOpen) {
 					doorWait = 3;
                     theGhost.GetComponent<AIFollow>().canMove = false;
                     hit.collider.gameObject.transform.parent.animation.Play("OpenDoor");

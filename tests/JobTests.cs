@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>One test a job of the game, played on the example's levels.</summary>
 public class JobTests {
 	[Fact]
-	public void J1_TimePlayedSettlesTheNightAndCountsTheTime() {
+	public void TimePlayedSettlesTheNightAndCountsTheTime() {
 		Play.Night(0);
 		Assert.Equal(1, PlayerPrefs.GetInt("Nights"));
 		Play.Seconds(125.5f);
@@ -18,7 +18,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J2_RandomMapShowsOneMapAndSavesIt() {
+	public void RandomMapShowsOneMapAndSavesIt() {
 		Play.Night(1);
 		string[] shown = new[] { "Map A", "Map B", "Map C" }.Where(map => GameObject.Find(map) != null).ToArray();
 		Assert.Single(shown);
@@ -26,7 +26,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J3_RandomizerKeepsStaticItemsAndShowsTheOthersAtEvenOdds() {
+	public void RandomizerKeepsStaticItemsAndShowsTheOthersAtEvenOdds() {
 		UnityEngine.Random.seed = 3;
 		int shown = 0;
 		for (int load = 0; load < 60; load++) {
@@ -38,14 +38,14 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J4_RespawnPutsThePlayerAtARespawnPoint() {
+	public void RespawnPutsThePlayerAtARespawnPoint() {
 		Play.Night(1);
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Respawn"), point => Vector3.Distance(point.transform.position, Play.Player.position) < 0.01f);
 		Assert.True(Play.Heard("Player: sound respawn"));
 	}
 
 	[Fact]
-	public void J5_StatueSpawnerPutsTwentyStatuesOnePerPointOnNightSeven() {
+	public void StatueSpawnerPutsTwentyStatuesOnePerPointOnNightSeven() {
 		Play.Night(7);
 		GameObject[] points = GameObject.FindGameObjectsWithTag("StatueSpawn");
 		int[] used = GameObject.FindGameObjectsWithTag("Statue")
@@ -73,7 +73,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J6_StatueRunsWhileUnseenFreezesWhenSeenAndGoesBackBeyondThirtyUnits() {
+	public void StatueRunsWhileUnseenFreezesWhenSeenAndGoesBackBeyondThirtyUnits() {
 		Play.Night(1);
 		Vector3 spawn = GameObject.FindGameObjectsWithTag("Statue")[0].transform.position;
 		GameObject statue = SeenThenUnseenStatue();
@@ -89,7 +89,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J7_EarlierStatueRunsWhileUnseenAndFreezesWhenSeen() {
+	public void EarlierStatueRunsWhileUnseenAndFreezesWhenSeen() {
 		Play.Night(1, () => {
 			GameObject prefab = GameObject.Find("Statues").GetComponent<StatueSpawner>().theStatue;
 			prefab.GetComponent<StatueAI>().enabled = false;
@@ -112,7 +112,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J8_WalkingIntoARunningStatuePushesItAndGrinds() {
+	public void WalkingIntoARunningStatuePushesItAndGrinds() {
 		Play.Night(1);
 		GameObject statue = GameObject.FindGameObjectsWithTag("Statue")[0];
 		statue.GetComponent<StatueAI>().dummy = false;
@@ -129,7 +129,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J9_GhostShowsAfterTheNightsDelayAndGoesWhenQuietAndUnseen() {
+	public void GhostShowsAfterTheNightsDelayAndGoesWhenQuietAndUnseen() {
 		Play.Night(7);
 		Assert.InRange(Play.Until(() => SpawnTimer.ghostActive, 41), 19.9f, 40);
 		GameObject ghost = GameObject.Find("Ghost Capsule");
@@ -152,7 +152,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J10_GhostSeesChasesRagesAndAttacks() {
+	public void GhostSeesChasesRagesAndAttacks() {
 		GhostWestOfThePlayer(7);
 		Play.Until(() => Play.Health <= 0, 20);
 		Assert.True(Play.Heard("Ghost: sound ghost"));
@@ -163,7 +163,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J11_EarlierGhostSeesChasesAndAttacks() {
+	public void EarlierGhostSeesChasesAndAttacks() {
 		GhostWestOfThePlayer(1, () => {
 			GameObject ghost = GameObject.Find("Ghost");
 			GhostAI newer = ghost.GetComponent<GhostAI>();
@@ -180,7 +180,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J12_GirlAppearsIsSeenScaresAndFades() {
+	public void GirlAppearsIsSeenScaresAndFades() {
 		Play.Night(1);
 		GirlSpawn spawner = GameObject.Find("Girl Spawner").GetComponent<GirlSpawn>();
 		Play.Until(() => GameObject.Find("Girl(Clone)") != null, 41);
@@ -207,7 +207,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J13_TimedScareBlacksOutTheViewWithTheCandleLit() {
+	public void TimedScareBlacksOutTheViewWithTheCandleLit() {
 		Play.Night(7);
 		Host.Press("Candle");
 		Play.Seconds(60);
@@ -219,7 +219,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J14_SteamBurstsNearASeenVentThenEveryVentWaits() {
+	public void SteamBurstsNearASeenVentThenEveryVentWaits() {
 		Play.Night(1);
 		Play.Until(() => Play.Heard("Vent/Steam: particles"), 30);
 		Assert.True(Play.Heard("Vent/Steam: sound steam hiss"));
@@ -231,7 +231,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J15_ShakeOffsetsTheCameraForItsDurationThenRests() {
+	public void ShakeOffsetsTheCameraForItsDurationThenRests() {
 		Play.Night(1);
 		Transform eye = Camera.main.transform;
 		Vector3 rest = eye.localPosition;
@@ -243,7 +243,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J16_TextureScrollsWithTime() {
+	public void TextureScrollsWithTime() {
 		Play.Night(1);
 		Material water = GameObject.Find("Water").renderer.material;
 		float before = water.mainTextureOffset.x;
@@ -252,7 +252,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J17_CandleButtonLightsAndPutsOutTheCandle() {
+	public void CandleButtonLightsAndPutsOutTheCandle() {
 		Play.Night(1);
 		Host.Press("Candle");
 		Host.Step();
@@ -263,7 +263,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J18_PickupsCountTheLevelsItemsAndWhatIsFound() {
+	public void PickupsCountTheLevelsItemsAndWhatIsFound() {
 		Play.Night(1);
 		Assert.Equal(GameObject.FindGameObjectsWithTag("Gold").Length, Pickup.goldTotal);
 		Assert.Equal(GameObject.FindGameObjectsWithTag("Candle").Length, Pickup.candlesTotal);
@@ -278,7 +278,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void J19_TheLadderEndsTheNightAndTheCreditsLeadToTheNext() {
+	public void TheLadderEndsTheNightAndTheCreditsLeadToTheNext() {
 		Play.Night(1);
 		Play.Player.position = GameObject.Find("stepladder-fbx").transform.position;
 		Host.Step();
